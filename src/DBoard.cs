@@ -1068,7 +1068,7 @@ namespace FennoLin
         private void RunInBackgroundApplication()
         {
             // Path to the background application executable
-            string applicationPath = @System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"\DewAutoUpdate.exe";
+            string applicationPath = @System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"/DewAutoUpdate.exe";
 
             try
             {

@@ -65,7 +65,7 @@ namespace FennoLin
                         {
                             if (!System.String.IsNullOrEmpty(stf.aws_access_key) && !System.String.IsNullOrEmpty(stf.aws_secret_key))
                             {
-                                string filepath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + "\\backup\\include.txt";
+                                string filepath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + "/backup/include.txt";
                                 if ((File.Exists(filepath) && new System.IO.FileInfo(filepath).Length != 0) && wasRestarted != "FolderForm")
                                 {
                                     if (System.String.IsNullOrEmpty(stf.dew_username) || System.String.IsNullOrEmpty(stf.dewpassword))

@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+
+namespace FennoLin
+{
+    public partial class keyForm : Form
+    {
+        public keyForm()
+        {
+            InitializeComponent();
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            if (SaveKey())
+            {
+                // The restarted process signs in again with the new key.
+                Application.Restart();
+                Environment.Exit(0);
+            }
+        }
+
+        /// <summary>
+        /// Stores the auth key and this machine's name, which the next login sends.
+        /// </summary>
+        internal bool SaveKey()
+        {
+            if (string.IsNullOrEmpty(txtKey.Text))
+            {
+                MessageBox.Show("Please enter your auth key", "Auth Key", MessageBoxButtons.OK);
+                return false;
+            }
+            StructHandler stucthand = new StructHandler();
+            User userobj = stucthand.GetUser();
+            userobj.authKey = txtKey.Text;
+            userobj.hostName = Environment.MachineName.ToString();
+            stucthand.SetUser(userobj);
+            stucthand.PersistObject();
+            return true;
+        }
+    }
+}
