@@ -183,8 +183,9 @@ namespace FennoLin
             if (cn.checkCon(0))
             {
                 // The button is hidden while the run streams. Button.PerformClick does nothing on
-                // a button that cannot be selected, so the menu, tray and timer clicks cannot
-                // start an overlapping run.
+                // a button that cannot be selected, so the menu click cannot start an overlapping
+                // run. The tray item and the timers also run while the form is hidden, where
+                // PerformClick never works, so they call this handler only while timer1 runs.
                 bnButton.Visible = false;
                 last_backup.Visible = false;
                 nxt_backup.Visible = false;
@@ -973,12 +974,12 @@ namespace FennoLin
 
         private void excludeFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Environment.SetEnvironmentVariable("MYAPP_RESTART", @"FolderForm"); Application.Restart();
+            Environment.SetEnvironmentVariable("MYAPP_RESTART", @"FolderForm"); Application.Restart(); Environment.Exit(0);
         }
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            bnButton.PerformClick();
+            if (timer1.Enabled) bnButton_ClickAsync(bnButton, EventArgs.Empty);
         }
 
         private void dewTrayIcon_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -1018,7 +1019,7 @@ namespace FennoLin
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Despite its name, this item is the tray's "Backup Now" entry.
-            this.bnButton.PerformClick();
+            if (timer1.Enabled) bnButton_ClickAsync(bnButton, EventArgs.Empty);
         }
 
         private void DBoard_Shown(object sender, EventArgs e)
@@ -1036,7 +1037,7 @@ namespace FennoLin
 
         private void timer2_Tick(object sender, EventArgs e)
         {
-            bnButton.PerformClick();
+            if (timer1.Enabled) bnButton_ClickAsync(bnButton, EventArgs.Empty);
 
         }
         private void BackLogService(string content, string partname)

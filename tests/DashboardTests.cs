@@ -76,7 +76,7 @@ namespace FennoLin.Tests
             status.Text = "";
             int before = SnapshotIds().Length;
             trigger();
-            UI.WaitFor(() => status.Text == "Completed" && UI.Field<Button>(form, "bnButton").Visible);
+            UI.WaitFor(() => status.Text == "Completed" && (!form.Visible || UI.Field<Button>(form, "bnButton").Visible));
             Assert.Equal(before + 1, SnapshotIds().Length);
         }
 
@@ -86,7 +86,7 @@ namespace FennoLin.Tests
         }
 
         [Fact]
-        public void Every_trigger_backs_up_the_chosen_folders_then_forgets_and_prunes()
+        public void Every_trigger_backs_up_the_chosen_folders_then_forgets_and_prunes_also_from_the_tray()
         {
             using (DBoard form = Open(0))
             {
@@ -94,7 +94,9 @@ namespace FennoLin.Tests
                 Backup(form, () => { });
                 Backup(form, UI.Field<Button>(form, "bnButton").PerformClick);
                 Backup(form, () => Click(form, "backpNowToolStripMenuItem"));
-                Backup(form, () => Click(form, "exitToolStripMenuItem"));
+                form.Close();
+                // Hidden in the tray: the second click comes while the first run streams and adds nothing.
+                Backup(form, () => { Click(form, "exitToolStripMenuItem"); Click(form, "exitToolStripMenuItem"); });
                 Timer hourly = UI.Field<Timer>(form, "timer1");
                 hourly.Tick += (s, e) => hourly.Interval = 3600000;
                 Backup(form, () => hourly.Interval = 100);
