@@ -179,13 +179,15 @@ namespace FennoLin
 
             // The hourly timer is stopped for the whole run so a tick cannot queue a second
             // backup. It restarts at the end of this handler and counts a fresh hour from there.
+            // The tray item and the timers call this handler directly, also while the form is
+            // hidden, so a run that is still streaming is not started a second time.
+            if (!timer1.Enabled) return;
             timer1.Stop();
             if (cn.checkCon(0))
             {
                 // The button is hidden while the run streams. Button.PerformClick does nothing on
                 // a button that cannot be selected, so the menu click cannot start an overlapping
-                // run. The tray item and the timers also run while the form is hidden, where
-                // PerformClick never works, so they call this handler only while timer1 runs.
+                // run either.
                 bnButton.Visible = false;
                 last_backup.Visible = false;
                 nxt_backup.Visible = false;
@@ -979,7 +981,7 @@ namespace FennoLin
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            if (timer1.Enabled) bnButton_ClickAsync(bnButton, EventArgs.Empty);
+            bnButton_ClickAsync(bnButton, EventArgs.Empty);
         }
 
         private void dewTrayIcon_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -1019,7 +1021,7 @@ namespace FennoLin
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Despite its name, this item is the tray's "Backup Now" entry.
-            if (timer1.Enabled) bnButton_ClickAsync(bnButton, EventArgs.Empty);
+            bnButton_ClickAsync(bnButton, EventArgs.Empty);
         }
 
         private void DBoard_Shown(object sender, EventArgs e)
@@ -1037,7 +1039,7 @@ namespace FennoLin
 
         private void timer2_Tick(object sender, EventArgs e)
         {
-            if (timer1.Enabled) bnButton_ClickAsync(bnButton, EventArgs.Empty);
+            bnButton_ClickAsync(bnButton, EventArgs.Empty);
 
         }
         private void BackLogService(string content, string partname)
