@@ -33,7 +33,7 @@ namespace FennoLin.Tests
             Assert.Equal(server.Repos, stf.aws_url);
             Assert.Equal("0", stf.fs_snapshot);
             Assert.False(string.IsNullOrEmpty(stf.aws_access_key));
-            Assert.Contains(server.Log, line => line.Contains("/login") && line.Contains("\"authKey\": \"KEY-1\""));
+            Assert.True(server.Logged(line => line.Contains("/login") && line.Contains("\"authKey\": \"KEY-1\"")));
 
             StaffDetails refused = Login(AccountServer.Email, "wrong");
             Assert.Equal("Invalid e-mail or password", refused.message);

@@ -75,7 +75,7 @@ namespace FennoLin.Tests
             st.user.username = AccountServer.Email;
             st.user.password = AccountServer.Password;
             Task.Run(() => st.login()).Wait();
-            Assert.Contains(server.Log, line => line.Contains("\"authKey\": \"KEY-42\", \"hostName\": \"" + Environment.MachineName + "\""));
+            Assert.True(server.Logged(line => line.Contains("\"authKey\": \"KEY-42\", \"hostName\": \"" + Environment.MachineName + "\"")));
         }
     }
 }

@@ -46,6 +46,17 @@ namespace FennoLin.Tests
 
         public string Repos => Path.Combine(Dir, "repos") + "/";
 
+        /// <summary>
+        /// Whether the server printed a line that matches, waiting for it a while: its lines reach
+        /// Log asynchronously, possibly after its reply.
+        /// </summary>
+        public bool Logged(Func<string, bool> match)
+        {
+            for (int i = 0; i < 100 && !Log.Any(match); i++)
+                Thread.Sleep(100);
+            return Log.Any(match);
+        }
+
         public void Start()
         {
             string port = new Uri(ManageStaff.ServerUrl).Port.ToString();
