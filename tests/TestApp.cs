@@ -52,9 +52,18 @@ namespace FennoLin.Tests
         /// </summary>
         public bool Logged(Func<string, bool> match)
         {
-            for (int i = 0; i < 100 && !Log.Any(match); i++)
+            return Within10Seconds(() => Log.Any(match));
+        }
+
+        private static bool Within10Seconds(Func<bool> done)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                if (done())
+                    return true;
                 Thread.Sleep(100);
-            return Log.Any(match);
+            }
+            return false;
         }
 
         public void Start()
@@ -71,8 +80,7 @@ namespace FennoLin.Tests
             server.OutputDataReceived += (s, e) => { if (e.Data != null) Log.Enqueue(e.Data); };
             server.Start();
             server.BeginOutputReadLine();
-            for (int i = 0; i < 100 && !new Net().checkCon(0); i++)
-                Thread.Sleep(100);
+            Within10Seconds(() => new Net().checkCon(0));
         }
 
         public void Stop()
