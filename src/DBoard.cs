@@ -197,9 +197,9 @@ namespace FennoLin
                 groupBox1.Visible = true;
                 groupBox2.Visible = true;
                 progressBar1.Visible = true;
-                string snapshot = "";
+                List<string> snapshot = new List<string>();
                 if (userobj.fs_snapshot == "1")
-                    snapshot = "--use-fs-snapshot";
+                    snapshot.Add("--use-fs-snapshot");
                 var folderpath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"/backup";
                 // The relative names include.txt, exclude.txt and cache resolve against the backup
                 // folder set as the working directory. The repository location and credentials
@@ -223,7 +223,10 @@ namespace FennoLin
                         .Set("RESTIC_PASSWORD", userobj.dew_password)
                         .Set("AWS_ACCESS_KEY_ID", userobj.aws_access_key)
                         .Set("AWS_SECRET_ACCESS_KEY", userobj.aws_secret_key)
-                                            );
+                                            )
+                    // A nonzero exit, such as 3 for unreadable files, still ends in the Exited
+                    // event below instead of an exception.
+                    .WithValidation(CommandResultValidation.None);
                 try
                 {
                     // With --json, each stdout line is one JSON message. Continuations return to
@@ -676,9 +679,10 @@ namespace FennoLin
                 t.Join();
 
 
-                // Walks the children of the first root node. Each checked node at any depth yields
-                // its FullPath, so a checked folder and its checked children are each restored.
-                List<string> nodeslist = HighlightCheckedNodes(treeView1.Nodes[0]);
+                // Walks the children of the first root node, if the listing gave one. Each checked
+                // node at any depth yields its FullPath, so a checked folder and its checked
+                // children are each restored.
+                List<string> nodeslist = treeView1.Nodes.Count > 0 ? HighlightCheckedNodes(treeView1.Nodes[0]) : new List<string>();
                 if (selectedPath != "" && nodeslist.Count > 0)
                 {
                     User userobj = new User();

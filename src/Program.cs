@@ -9,6 +9,8 @@ using CliWrap;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using FennoLin.Properties;
 
 
@@ -127,6 +129,7 @@ namespace FennoLin
                         {
                             MessageBox.Show(stf.message, "!!ERROR!!", MessageBoxButtons.OK);
                             Application.Run(new keyForm());
+                            return;
                         }
                     }
                     else
@@ -238,7 +241,7 @@ namespace FennoLin
                 FileStream fs = System.IO.File.Open(_filePath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read);
 
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                string[] userCred = { userob.user_id.ToString(), userob.user_name, userob.password, userob.aws_url, userob.aws_access_key, userob.aws_secret_key, userob.dew_user_name, userob.dew_password, userob.fs_snapshot, userob.download_rate, userob.upload_rate, userob.prune_limit, userob.include_folders, userob.exclude_folders, userob.authKey, userob.hostName, userob.errorMessage, userob.last_timestamp.ToString() };
+                string[] userCred = { userob.user_id.ToString(), userob.user_name, Protect(userob.password), userob.aws_url, userob.aws_access_key, Protect(userob.aws_secret_key), userob.dew_user_name, Protect(userob.dew_password), userob.fs_snapshot, userob.download_rate, userob.upload_rate, userob.prune_limit, userob.include_folders, userob.exclude_folders, userob.authKey, userob.hostName, userob.errorMessage, userob.last_timestamp.ToString() };
                 bf.Serialize(fs, userCred);
                 fs.Dispose();
 
@@ -259,18 +262,18 @@ namespace FennoLin
                 Console.WriteLine("LoadObject: Started");
                 if (System.IO.File.Exists(_filePath))
                 {
-                    System.IO.FileStream fs = System.IO.File.Open(_filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
+                    using System.IO.FileStream fs = System.IO.File.Open(_filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                     bf.Binder = new StringArrayBinder();
                     String[] userCred = (String[])bf.Deserialize(fs);
                     userob.user_id = int.Parse(userCred[0]);
                     userob.user_name = userCred[1];
-                    userob.password = userCred[2];
+                    userob.password = Unprotect(userCred[2]);
                     userob.aws_url = userCred[3];
                     userob.aws_access_key = userCred[4];
-                    userob.aws_secret_key = userCred[5];
+                    userob.aws_secret_key = Unprotect(userCred[5]);
                     userob.dew_user_name = userCred[6];
-                    userob.dew_password = userCred[7];
+                    userob.dew_password = Unprotect(userCred[7]);
                     userob.fs_snapshot = userCred[8];
                     userob.download_rate = userCred[9];
                     userob.upload_rate = userCred[10];
@@ -281,13 +284,32 @@ namespace FennoLin
                     userob.hostName = userCred[15];
                     userob.errorMessage = userCred[16];
                     userob.last_timestamp = long.Parse( userCred[17]);
-                    fs.Dispose();
                 }
 
                 Console.WriteLine("LoadObject: Ended");
             } catch(Exception ex)
             {
                 Console.WriteLine(ex.Message);
+            }
+        }
+
+        // The account password, the backup password made from it and the cloud secret key are
+        // stored encrypted for the current Windows user. A value stored before that reads back as
+        // it is, and is encrypted at the next save.
+        private static string Protect(string value)
+        {
+            return value == null ? null : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser));
+        }
+
+        private static string Unprotect(string value)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(value), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return value;
             }
         }
 

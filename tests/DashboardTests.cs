@@ -18,6 +18,7 @@ namespace FennoLin.Tests
     {
         private readonly AccountServer server;
         private readonly string data;
+        private readonly string backup = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "/backup/";
         private User user;
 
         public DashboardTests(AccountServer server)
@@ -29,7 +30,6 @@ namespace FennoLin.Tests
             File.WriteAllText(data + "/alpha/one.txt", "one");
             File.WriteAllText(data + "/alpha/skip/secret.txt", "secret");
             File.WriteAllText(data + "/beta/two.txt", "two");
-            string backup = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "/backup/";
             File.WriteAllLines(backup + "include.txt", new[] { data + "/alpha", data + "/beta" });
             File.WriteAllLines(backup + "exclude.txt", new[] { data + "/alpha/skip" });
 
@@ -80,6 +80,12 @@ namespace FennoLin.Tests
             Assert.Equal(before + 1, SnapshotIds().Length);
         }
 
+        private static string ErrorLog(DBoard form)
+        {
+            string log = UI.Field<string>(form, "filepath") + "/log/" + DateTime.Now.ToString("dd-MM-yyyy") + "_error.txt";
+            return File.Exists(log) ? File.ReadAllText(log) : "";
+        }
+
         private static void Click(DBoard form, string item)
         {
             UI.Field<ToolStripMenuItem>(form, item).PerformClick();
@@ -90,6 +96,7 @@ namespace FennoLin.Tests
         {
             using (DBoard form = Open(0))
             {
+                string errors = ErrorLog(form);
                 Assert.Equal("Auto update Application started and running", UI.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
                 Backup(form, () => { });
                 Backup(form, UI.Field<Button>(form, "bnButton").PerformClick);
@@ -109,6 +116,25 @@ namespace FennoLin.Tests
                 Assert.Equal(last.ToString("dddd - h:mm tt"), UI.Field<Label>(form, "last_backup").Text);
                 Assert.Equal(last.AddHours(1).ToString("dddd - h:mm tt"), UI.Field<Label>(form, "nxt_backup").Text);
                 Assert.NotEmpty(Directory.GetFiles(UI.Field<string>(form, "filepath") + "/log", "*_log.txt"));
+                // With fs_snapshot "0" the backup gets no empty target, which it would report.
+                Assert.Equal(errors, ErrorLog(form));
+            }
+        }
+
+        [Fact]
+        public void A_backup_that_exits_with_an_error_is_still_stored_as_the_last_run_then_forgotten_and_pruned()
+        {
+            File.WriteAllLines(backup + "include.txt", new[] { data + "/gone" });
+            long stored = DateTime.UtcNow.AddMinutes(-30).Ticks;
+            using (DBoard form = Open(stored))
+            {
+                Label status = UI.Field<Label>(form, "lblStstus");
+                int before = SnapshotIds().Length;
+                UI.Field<Button>(form, "bnButton").PerformClick();
+                UI.WaitFor(() => status.Text == "Completed" && UI.Field<Button>(form, "bnButton").Visible);
+                Assert.Equal(before, SnapshotIds().Length);
+                Assert.NotEqual(stored, new StructHandler().GetUser().last_timestamp);
+                Assert.Contains("Fatal: all target directories/files do not exist", ErrorLog(form));
             }
         }
 

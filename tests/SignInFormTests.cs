@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -27,7 +31,8 @@ namespace FennoLin.Tests
         {
             UI.Field<TextBox>(form, "txtEmail").Text = email;
             UI.Field<TextBox>(form, "txtPassword").Text = password;
-            var message = UI.AnswerDialog();
+            // No dialog is answered for an accepted login: one left waiting would close the next test's.
+            var message = accepted ? null : UI.AnswerDialog();
             Assert.Equal(accepted, form.SignIn());
             return accepted ? null : message.Result;
         }
@@ -51,7 +56,37 @@ namespace FennoLin.Tests
                 SignIn(form, AccountServer.Email, AccountServer.Password, true);
                 Assert.Equal(AccountServer.Email, Stored().user_name);
                 Assert.Equal(AccountServer.Password, Stored().password);
+                Assert.DoesNotContain(AccountServer.Password, File.ReadAllText(server.Store));
             }
+        }
+
+        [Fact]
+        public void Main_opens_keyForm_and_no_dashboard_when_the_server_refuses_the_stored_login()
+        {
+            UI.StoreUser(server, DateTime.UtcNow.Ticks).password = "wrong";
+            new StructHandler().PersistObject();
+            var message = UI.AnswerDialog();
+            // Closes keyForm as a user would, then ends a dashboard that opens after it.
+            var dashboard = Task.Run(() =>
+            {
+                foreach (Type shown in new[] { typeof(keyForm), typeof(DBoard) })
+                {
+                    Form form = null;
+                    for (int i = 0; i < 25 && form == null; i++)
+                    {
+                        Thread.Sleep(200);
+                        try { form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == shown && f.Visible && f.IsHandleCreated); }
+                        catch (InvalidOperationException) { }
+                    }
+                    if (form == null)
+                        return false;
+                    form.Invoke((Action)form.Dispose);
+                }
+                return true;
+            });
+            ((Task)typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null)).Wait();
+            Assert.Equal("Invalid e-mail or password", message.Result);
+            Assert.False(dashboard.Result);
         }
 
         [Fact]

@@ -28,7 +28,7 @@ namespace FennoLin.Tests
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "fennolin-tests-" + Guid.NewGuid().ToString("N"));
         public readonly ConcurrentQueue<string> Log = new ConcurrentQueue<string>();
         private readonly string script;
-        private readonly string store = (string)typeof(StructHandler).GetField("_filePath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        public readonly string Store = (string)typeof(StructHandler).GetField("_filePath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         private readonly byte[] storeBefore;
         private Process server;
 
@@ -40,7 +40,7 @@ namespace FennoLin.Tests
             script = Path.Combine(root, "stubs", "account_server.py");
             Directory.CreateDirectory(Dir);
             File.Copy(Path.Combine(root, "stubs", "accounts.json"), Path.Combine(Dir, "accounts.json"));
-            storeBefore = File.Exists(store) ? File.ReadAllBytes(store) : null;
+            storeBefore = File.Exists(Store) ? File.ReadAllBytes(Store) : null;
             Start();
         }
 
@@ -93,9 +93,9 @@ namespace FennoLin.Tests
         {
             Stop();
             if (storeBefore != null)
-                File.WriteAllBytes(store, storeBefore);
+                File.WriteAllBytes(Store, storeBefore);
             else
-                File.Delete(store);
+                File.Delete(Store);
             Directory.Delete(Dir, true);
         }
     }
