@@ -130,11 +130,12 @@ namespace FennoLin.Tests
             {
                 Label status = UI.Field<Label>(form, "lblStstus");
                 int before = SnapshotIds().Length;
+                string errors = ErrorLog(form);
                 UI.Field<Button>(form, "bnButton").PerformClick();
                 UI.WaitFor(() => status.Text == "Completed" && UI.Field<Button>(form, "bnButton").Visible);
                 Assert.Equal(before, SnapshotIds().Length);
                 Assert.NotEqual(stored, new StructHandler().GetUser().last_timestamp);
-                Assert.Contains("Fatal: all target directories/files do not exist", ErrorLog(form));
+                Assert.Contains("Fatal: nothing to backup", ErrorLog(form).Substring(errors.Length));
             }
         }
 
