@@ -31,13 +31,13 @@ namespace FennoLin
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DBoard));
             this.bnButton = new System.Windows.Forms.Button();
-            this.lblStstus = new System.Windows.Forms.Label();
+            this.lblStatus = new System.Windows.Forms.Label();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.homeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.backupFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.excludeFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.backpNowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.backupNowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.backupListToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.logoutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.panel1 = new System.Windows.Forms.Panel();
@@ -53,8 +53,8 @@ namespace FennoLin
             this.dewTrayIcon = new System.Windows.Forms.NotifyIcon(this.components);
             this.contextMenu1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.showWindowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.trayBackupNowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exitToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.timer2 = new System.Windows.Forms.Timer(this.components);
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.label2 = new System.Windows.Forms.Label();
@@ -89,16 +89,16 @@ namespace FennoLin
             this.bnButton.UseVisualStyleBackColor = true;
             this.bnButton.Click += new System.EventHandler(this.bnButton_ClickAsync);
             // 
-            // lblStstus
+            // lblStatus
             // 
-            this.lblStstus.AutoSize = true;
-            this.lblStstus.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.2F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblStstus.ForeColor = System.Drawing.SystemColors.ButtonShadow;
-            this.lblStstus.Location = new System.Drawing.Point(45, 234);
-            this.lblStstus.Name = "lblStstus";
-            this.lblStstus.Size = new System.Drawing.Size(13, 17);
-            this.lblStstus.TabIndex = 1;
-            this.lblStstus.Text = ":";
+            this.lblStatus.AutoSize = true;
+            this.lblStatus.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.2F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblStatus.ForeColor = System.Drawing.SystemColors.ButtonShadow;
+            this.lblStatus.Location = new System.Drawing.Point(45, 234);
+            this.lblStatus.Name = "lblStatus";
+            this.lblStatus.Size = new System.Drawing.Size(13, 17);
+            this.lblStatus.TabIndex = 1;
+            this.lblStatus.Text = ":";
             // 
             // menuStrip1
             // 
@@ -116,7 +116,7 @@ namespace FennoLin
             // 
             this.homeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.settingsToolStripMenuItem,
-            this.backpNowToolStripMenuItem,
+            this.backupNowToolStripMenuItem,
             this.backupListToolStripMenuItem});
             this.homeToolStripMenuItem.ForeColor = System.Drawing.SystemColors.ControlText;
             this.homeToolStripMenuItem.Name = "homeToolStripMenuItem";
@@ -146,12 +146,12 @@ namespace FennoLin
             this.excludeFolderToolStripMenuItem.Text = "Exclude Folder";
             this.excludeFolderToolStripMenuItem.Click += new System.EventHandler(this.excludeFolderToolStripMenuItem_Click);
             // 
-            // backpNowToolStripMenuItem
+            // backupNowToolStripMenuItem
             // 
-            this.backpNowToolStripMenuItem.Name = "backpNowToolStripMenuItem";
-            this.backpNowToolStripMenuItem.Size = new System.Drawing.Size(134, 22);
-            this.backpNowToolStripMenuItem.Text = "Backp Now";
-            this.backpNowToolStripMenuItem.Click += new System.EventHandler(this.backpNowToolStripMenuItem_Click);
+            this.backupNowToolStripMenuItem.Name = "backupNowToolStripMenuItem";
+            this.backupNowToolStripMenuItem.Size = new System.Drawing.Size(134, 22);
+            this.backupNowToolStripMenuItem.Text = "Backp Now";
+            this.backupNowToolStripMenuItem.Click += new System.EventHandler(this.backupNowToolStripMenuItem_Click);
             // 
             // backupListToolStripMenuItem
             // 
@@ -281,8 +281,8 @@ namespace FennoLin
             this.contextMenu1.ImageScalingSize = new System.Drawing.Size(20, 20);
             this.contextMenu1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.showWindowToolStripMenuItem,
-            this.exitToolStripMenuItem,
-            this.exitToolStripMenuItem1});
+            this.trayBackupNowToolStripMenuItem,
+            this.exitToolStripMenuItem});
             this.contextMenu1.Name = "contextMenu1";
             this.contextMenu1.Size = new System.Drawing.Size(151, 70);
             // 
@@ -293,19 +293,19 @@ namespace FennoLin
             this.showWindowToolStripMenuItem.Text = "&Show Window";
             this.showWindowToolStripMenuItem.Click += new System.EventHandler(this.showWindowToolStripMenuItem_Click);
             // 
+            // trayBackupNowToolStripMenuItem
+            // 
+            this.trayBackupNowToolStripMenuItem.Name = "trayBackupNowToolStripMenuItem";
+            this.trayBackupNowToolStripMenuItem.Size = new System.Drawing.Size(150, 22);
+            this.trayBackupNowToolStripMenuItem.Text = "&Backup Now";
+            this.trayBackupNowToolStripMenuItem.Click += new System.EventHandler(this.trayBackupNowToolStripMenuItem_Click);
+            // 
             // exitToolStripMenuItem
             // 
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Size = new System.Drawing.Size(150, 22);
-            this.exitToolStripMenuItem.Text = "&Backup Now";
+            this.exitToolStripMenuItem.Text = "&Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
-            // 
-            // exitToolStripMenuItem1
-            // 
-            this.exitToolStripMenuItem1.Name = "exitToolStripMenuItem1";
-            this.exitToolStripMenuItem1.Size = new System.Drawing.Size(150, 22);
-            this.exitToolStripMenuItem1.Text = "&Exit";
-            this.exitToolStripMenuItem1.Click += new System.EventHandler(this.exitToolStripMenuItem1_Click);
             // 
             // timer2
             // 
@@ -410,7 +410,7 @@ namespace FennoLin
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.progressBar1);
             this.Controls.Add(this.panel1);
-            this.Controls.Add(this.lblStstus);
+            this.Controls.Add(this.lblStatus);
             this.Controls.Add(this.menuStrip1);
             this.DoubleBuffered = true;
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));

@@ -26,13 +26,13 @@ namespace FennoLin
     {
         private List<string> c_list;
         private Button bnButton;
-        private Label lblStstus;
+        private Label lblStatus;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem homeToolStripMenuItem;
         private ToolStripMenuItem settingsToolStripMenuItem;
         private ToolStripMenuItem backupFolderToolStripMenuItem;
         private ToolStripMenuItem excludeFolderToolStripMenuItem;
-        private ToolStripMenuItem backpNowToolStripMenuItem;
+        private ToolStripMenuItem backupNowToolStripMenuItem;
         private ToolStripMenuItem logoutToolStripMenuItem;
         private ToolStripMenuItem backupListToolStripMenuItem;
         private Panel panel1;
@@ -57,8 +57,8 @@ namespace FennoLin
         private NotifyIcon dewTrayIcon;
         private ContextMenuStrip contextMenu1;
         private ToolStripMenuItem showWindowToolStripMenuItem;
+        private ToolStripMenuItem trayBackupNowToolStripMenuItem;
         private ToolStripMenuItem exitToolStripMenuItem;
-        private ToolStripMenuItem exitToolStripMenuItem1;
         private System.Windows.Forms.Timer timer2;
         private GroupBox groupBox1;
         private Label label2;
@@ -237,21 +237,21 @@ namespace FennoLin
                         switch (cmdEvent)
                         {
                             case StartedCommandEvent started:
-                                lblStstus.Text = "Backup Started :Please wait";
+                                lblStatus.Text = "Backup Started :Please wait";
                                 progressBar1.Value = 1;
                                 BackLogService("Backup Started :" + started.ProcessId, "_log");
                                 break;
                             case StandardOutputCommandEvent stdOut:
                                 string statuslable = processContent(stdOut.Text);
-                                lblStstus.Text = statuslable;
+                                lblStatus.Text = statuslable;
                                 BackLogService("Backup in Process :" + stdOut.Text, "_log");
                                 break;
                             case StandardErrorCommandEvent stdError:
-                                lblStstus.Text = "Error :" + stdError.Text;
+                                lblStatus.Text = "Error :" + stdError.Text;
                                 BackLogService("Error :" + stdError.Text, "_error");
                                 break;
                             case ExitedCommandEvent exited:
-                                lblStstus.Text = "Completed :" + exited.ExitCode;
+                                lblStatus.Text = "Completed :" + exited.ExitCode;
                                 BackLogService("Completed :" + exited.ExitCode, "_log");
                                 // Stored in UTC ticks whatever the exit code, then shown in local
                                 // time. DBoard_Load reads it back on the next start.
@@ -367,21 +367,21 @@ namespace FennoLin
                     switch (cmdEvent)
                     {
                         case StartedCommandEvent started:
-                            lblStstus.Text = "Updating ....";
+                            lblStatus.Text = "Updating ....";
                             BackLogService("Forget Command :" + started.ProcessId, "_log");
                             progressBar1.Value = 110;
                             break;
                         case StandardOutputCommandEvent stdOut:
                             progressBar1.Value = 120;
-                            lblStstus.Text = "Updation in Process ";
+                            lblStatus.Text = "Updation in Process ";
                             BackLogService("Forget process :" + stdOut.Text, "_log");
                             break;
                         case StandardErrorCommandEvent stdError:
-                            lblStstus.Text = "Error :" + stdError.Text;
+                            lblStatus.Text = "Error :" + stdError.Text;
                             BackLogService("Forget Error :" + stdError.Text, "_error");
                             break;
                         case ExitedCommandEvent exited:
-                            lblStstus.Text = "About to finish";
+                            lblStatus.Text = "About to finish";
                             BackLogService("Forget completed :" + exited.ExitCode, "_log");
                             progressBar1.Value = 125;
                             // Prune starts only after the forget process has exited, so the two
@@ -429,22 +429,22 @@ namespace FennoLin
                     switch (cmdEvent)
                     {
                         case StartedCommandEvent started:
-                            lblStstus.Text = "About to finish";
+                            lblStatus.Text = "About to finish";
                             BackLogService("Prune Command :" + started.ProcessId, "_log");
                             progressBar1.Value = 135;
                             break;
                         case StandardOutputCommandEvent stdOut:
-                            lblStstus.Text = "About to finish .... ";
+                            lblStatus.Text = "About to finish .... ";
                             BackLogService("Prune process :" + stdOut.Text, "_log");
                             progressBar1.Value = 145;
                             break;
                         case StandardErrorCommandEvent stdError:
-                            lblStstus.Text = "Error :" + stdError.Text;
+                            lblStatus.Text = "Error :" + stdError.Text;
                             BackLogService("Prune Error :" + stdError.Text, "_error");
                             break;
                         case ExitedCommandEvent exited:
                             progressBar1.Value = 150;
-                            lblStstus.Text = "Completed";
+                            lblStatus.Text = "Completed";
                             BackLogService("Prune Completed :" + exited.ExitCode, "_log");
                             break;
 
@@ -461,7 +461,7 @@ namespace FennoLin
             }
         }
 
-        private void backpNowToolStripMenuItem_Click(object sender, EventArgs e)
+        private void backupNowToolStripMenuItem_Click(object sender, EventArgs e)
         {
             bnButton.PerformClick();
         }
@@ -504,7 +504,7 @@ namespace FennoLin
                         switch (cmdEvent)
                         {
                             case StartedCommandEvent started:
-                                lblStstus.Text = "List snapshots Started ";
+                                lblStatus.Text = "List snapshots Started ";
                                 BackLogService("snapshots Command :" + started.ProcessId, "_log");
                                 progressBar1.Value = 10;
                                 break;
@@ -516,12 +516,12 @@ namespace FennoLin
                                 if (!string.IsNullOrEmpty(stdOut.Text) && stdOut.Text != "")
                                     dt = JsonConvert.DeserializeObject<DataTable>(stdOut.Text);
 
-                                lblStstus.Text = "snapshots in Process ";
+                                lblStatus.Text = "snapshots in Process ";
                                 BackLogService("snapshots in Process :" + stdOut.Text, "_log");
                                 progressBar1.Value = progressBar1.Value + 5;
                                 break;
                             case StandardErrorCommandEvent stdError:
-                                lblStstus.Text = "Error :" + stdError.Text;
+                                lblStatus.Text = "Error :" + stdError.Text;
                                 BackLogService("snapshots Error :" + stdError.Text, "_error");
                                 break;
                             case ExitedCommandEvent exited:
@@ -529,7 +529,7 @@ namespace FennoLin
                                 // parsed.
                                 dataGridView1.DataSource = dt;
                                 dataGridView1.Refresh();
-                                lblStstus.Text = "Completed ";
+                                lblStatus.Text = "Completed ";
                                 BackLogService("snapshots completed:" + exited.ExitCode, "_log");
                                 progressBar1.Value = 150;
                                 break;
@@ -588,7 +588,7 @@ namespace FennoLin
                         switch (cmdEvent)
                         {
                             case StartedCommandEvent started:
-                                lblStstus.Text = "List snapshots Started :";
+                                lblStatus.Text = "List snapshots Started :";
                                 BackLogService("snapshots list Command :" + started.ProcessId, "_log");
                                 progressBar1.Value = 10;
                                 break;
@@ -598,7 +598,7 @@ namespace FennoLin
                                 if (!string.IsNullOrEmpty(stdOut.Text) && stdOut.Text != "")
                                     snapshot_output.Add(JsonConvert.DeserializeObject<SnapView>(stdOut.Text));
 
-                                lblStstus.Text = "snapshots in Process :";
+                                lblStatus.Text = "snapshots in Process :";
                                 BackLogService("snapshots list in Process :" + stdOut.Text, "_log");
                                 // continue applies to the enclosing await foreach and skips the
                                 // break. The bar stops climbing once past 125, leaving room for
@@ -609,7 +609,7 @@ namespace FennoLin
                                     progressBar1.Value = progressBar1.Value + 1;
                                 break;
                             case StandardErrorCommandEvent stdError:
-                                lblStstus.Text = "Error :" + stdError.Text;
+                                lblStatus.Text = "Error :" + stdError.Text;
                                 BackLogService("snapshots list Error :" + stdError.Text, "_error");
                                 break;
                             case ExitedCommandEvent exited:
@@ -633,7 +633,7 @@ namespace FennoLin
                                 treeView1.ExpandAll();
 
                                 progressBar1.Value = 150;
-                                lblStstus.Text = "Completed :";
+                                lblStatus.Text = "Completed :";
                                 BackLogService("snapshots list completed:" + exited.ExitCode, "_log");
                                 break;
 
@@ -703,7 +703,7 @@ namespace FennoLin
                         // selections give 0, and the bar stays at 0 until the final 150. The check
                         // above guarantees the count is nonzero.
                         int partCount = 125 / nodeslist.Count;
-                        lblStstus.Text = "Restore snapshot Started :";
+                        lblStatus.Text = "Restore snapshot Started :";
                         progressBar1.Value = 0;
                         foreach (string ffpath in nodeslist)
                         {
@@ -739,7 +739,7 @@ namespace FennoLin
                                     switch (cmdEvent)
                                     {
                                         case StartedCommandEvent started:
-                                            lblStstus.Text = "Restoring :" + fpath;
+                                            lblStatus.Text = "Restoring :" + fpath;
                                             BackLogService("Restore started:" + started.ProcessId, "_log");
                                             // Starts this file's share of the bar. The 2nd of 3
                                             // files starts at 41.
@@ -749,7 +749,7 @@ namespace FennoLin
                                             if (!string.IsNullOrEmpty(stdOut.Text) && stdOut.Text != "")
                                                 textBox1.AppendText(fpath);
 
-                                            lblStstus.Text = "Restoring :" + fpath + " in Process :";
+                                            lblStatus.Text = "Restoring :" + fpath + " in Process :";
                                             BackLogService("Restore Process:" + stdOut.Text, "_log");
                                             // Stops at the end of this file's share, 82 for the
                                             // 2nd of 3. continue moves on to the next event.
@@ -759,11 +759,11 @@ namespace FennoLin
                                                 progressBar1.Value = progressBar1.Value + 10;
                                             break;
                                         case StandardErrorCommandEvent stdError:
-                                            lblStstus.Text = "Error :" + stdError.Text;
+                                            lblStatus.Text = "Error :" + stdError.Text;
                                             BackLogService("Restore Error :" + stdError.Text, "_error");
                                             break;
                                         case ExitedCommandEvent exited:
-                                            lblStstus.Text = "Restoring :" + fpath;
+                                            lblStatus.Text = "Restoring :" + fpath;
                                             BackLogService("Restore completed:" + exited.ExitCode, "_log");
                                             break;
 
@@ -782,7 +782,7 @@ namespace FennoLin
 
                             }
                         }
-                        lblStstus.Text = "Completed";
+                        lblStatus.Text = "Completed";
                         progressBar1.Value = 150;
                     }
                 }
@@ -919,7 +919,7 @@ namespace FennoLin
                                 switch (cmdEvent)
                                 {
                                     case StartedCommandEvent started:
-                                        lblStstus.Text = "Restore snapshot Started :";
+                                        lblStatus.Text = "Restore snapshot Started :";
                                         BackLogService("Restore started:" + started.ProcessId, "_log");
                                         progressBar1.Value = 10;
                                         break;
@@ -927,7 +927,7 @@ namespace FennoLin
                                         if (!string.IsNullOrEmpty(stdOut.Text) && stdOut.Text != "")
                                             textBox1.AppendText(stdOut.Text);
 
-                                        lblStstus.Text = "snapshots in Process :";
+                                        lblStatus.Text = "snapshots in Process :";
                                         BackLogService("Restore  in Process:" + stdOut.Text, "_log");
                                         if (progressBar1.Value > 125)
                                             continue;
@@ -935,11 +935,11 @@ namespace FennoLin
                                             progressBar1.Value = progressBar1.Value + 5;
                                         break;
                                     case StandardErrorCommandEvent stdError:
-                                        lblStstus.Text = "Error :" + stdError.Text;
+                                        lblStatus.Text = "Error :" + stdError.Text;
                                         BackLogService("Restore Error :" + stdError.Text, "_error");
                                         break;
                                     case ExitedCommandEvent exited:
-                                        lblStstus.Text = "Completed :";
+                                        lblStatus.Text = "Completed :";
                                         BackLogService("Restore Completed:" + exited.ExitCode, "_log");
                                         progressBar1.Value = 150;
                                         break;
@@ -995,7 +995,7 @@ namespace FennoLin
             // The tray icon is shown only while the window is hidden.
             dewTrayIcon.Visible = false;
         }
-        private void exitToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // This is the only path that ends the app from the tray, since closing the window only
             // hides it.
@@ -1022,9 +1022,8 @@ namespace FennoLin
             WindowState = FormWindowState.Normal;
             dewTrayIcon.Visible = false;
         }
-        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        private void trayBackupNowToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Despite its name, this item is the tray's "Backup Now" entry.
             bnButton_ClickAsync(bnButton, EventArgs.Empty);
         }
 

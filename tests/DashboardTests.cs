@@ -72,7 +72,7 @@ namespace FennoLin.Tests
         /// </summary>
         private void Backup(DBoard form, Action trigger)
         {
-            Label status = UI.Field<Label>(form, "lblStstus");
+            Label status = UI.Field<Label>(form, "lblStatus");
             status.Text = "";
             int before = SnapshotIds().Length;
             trigger();
@@ -100,10 +100,10 @@ namespace FennoLin.Tests
                 Assert.Equal("Auto update Application started and running", UI.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
                 Backup(form, () => { });
                 Backup(form, UI.Field<Button>(form, "bnButton").PerformClick);
-                Backup(form, () => Click(form, "backpNowToolStripMenuItem"));
+                Backup(form, () => Click(form, "backupNowToolStripMenuItem"));
                 form.Close();
                 // Hidden in the tray: the second click comes while the first run streams and adds nothing.
-                Backup(form, () => { Click(form, "exitToolStripMenuItem"); Click(form, "exitToolStripMenuItem"); });
+                Backup(form, () => { Click(form, "trayBackupNowToolStripMenuItem"); Click(form, "trayBackupNowToolStripMenuItem"); });
                 Timer hourly = UI.Field<Timer>(form, "timer1");
                 hourly.Tick += (s, e) => hourly.Interval = 3600000;
                 Backup(form, () => hourly.Interval = 100);
@@ -128,7 +128,7 @@ namespace FennoLin.Tests
             long stored = DateTime.UtcNow.AddMinutes(-30).Ticks;
             using (DBoard form = Open(stored))
             {
-                Label status = UI.Field<Label>(form, "lblStstus");
+                Label status = UI.Field<Label>(form, "lblStatus");
                 int before = SnapshotIds().Length;
                 string errors = ErrorLog(form);
                 UI.Field<Button>(form, "bnButton").PerformClick();
@@ -147,7 +147,7 @@ namespace FennoLin.Tests
                 Button backupNow = UI.Field<Button>(form, "bnButton");
                 if (SnapshotIds().Length == 0)
                     Backup(form, backupNow.PerformClick);
-                Label status = UI.Field<Label>(form, "lblStstus");
+                Label status = UI.Field<Label>(form, "lblStatus");
 
                 Click(form, "backupListToolStripMenuItem");
                 UI.WaitFor(() => status.Text == "Completed ");
