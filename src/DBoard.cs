@@ -51,7 +51,7 @@ namespace FennoLin
         private DataTable dt = new DataTable();
         private DataTable dt2 = new DataTable();
         private User userobj = new User();
-        private StructHandler stucthand = new StructHandler();
+        private StructHandler structHandler = new StructHandler();
 
 
         private NotifyIcon dewTrayIcon;
@@ -140,18 +140,18 @@ namespace FennoLin
             nxt_backup.Visible = true;
 
 
-            stucthand.LoadObject();
-            userobj = stucthand.GetUser();
-            long tstp = DateTime.UtcNow.Ticks;
+            structHandler.LoadObject();
+            userobj = structHandler.GetUser();
+            long timestamp = DateTime.UtcNow.Ticks;
             if (userobj.last_timestamp > 0)
-                tstp = userobj.last_timestamp;
+                timestamp = userobj.last_timestamp;
             else
             {
                 // On the first run there is no stored timestamp. The last backup is treated as
                 // seven minutes from now and a backup is forced. The labels then read now+7 min
                 // and now+1 h 7 min, and DBoard_Shown fires that backup after 7 seconds through
                 // timer2.
-                tstp = new DateTime(tstp).AddMinutes(7).Ticks;
+                timestamp = new DateTime(timestamp).AddMinutes(7).Ticks;
                 performBackUP = true;
             }
             long ctime = DateTime.UtcNow.Ticks;
@@ -159,18 +159,18 @@ namespace FennoLin
 
             // More than an hour since the stored backup also forces the startup backup. For
             // example, a backup stored two hours ago makes now exceed stored+1 h.
-            if (ctime > new DateTime(tstp).AddHours(1).Ticks)
+            if (ctime > new DateTime(timestamp).AddHours(1).Ticks)
                 performBackUP = true;
 
 
             // new DateTime(ticks) has unspecified kind, which ToLocalTime treats as UTC, matching
             // the UTC ticks stored.
-            DateTime dt = new DateTime(tstp).ToLocalTime();
+            DateTime dt = new DateTime(timestamp).ToLocalTime();
 
             // Display only. timer1 counts its hour from when it was started, not from this time.
-            DateTime nbxt = new DateTime(tstp).AddHours(1).ToLocalTime();
+            DateTime next = new DateTime(timestamp).AddHours(1).ToLocalTime();
             last_backup.Text = dt.ToString("dddd - h:mm tt");
-            nxt_backup.Text = nbxt.ToString("dddd - h:mm tt");
+            nxt_backup.Text = next.ToString("dddd - h:mm tt");
             RunInBackgroundApplication();
         }
 
@@ -218,7 +218,7 @@ namespace FennoLin
                         .Add("--limit-download").Add(userobj.download_rate)
                         .Add("--json")
                      )
-                    .WithEnvironmentVariables(@as => @as
+                    .WithEnvironmentVariables(env => env
                         .Set("RESTIC_REPOSITORY", userobj.aws_url)
                         .Set("RESTIC_PASSWORD", userobj.dew_password)
                         .Set("AWS_ACCESS_KEY_ID", userobj.aws_access_key)
@@ -242,8 +242,8 @@ namespace FennoLin
                                 BackLogService("Backup Started :" + started.ProcessId, "_log");
                                 break;
                             case StandardOutputCommandEvent stdOut:
-                                string statuslable = processContent(stdOut.Text);
-                                lblStatus.Text = statuslable;
+                                string statusText = processContent(stdOut.Text);
+                                lblStatus.Text = statusText;
                                 BackLogService("Backup in Process :" + stdOut.Text, "_log");
                                 break;
                             case StandardErrorCommandEvent stdError:
@@ -257,14 +257,14 @@ namespace FennoLin
                                 // time. DBoard_Load reads it back on the next start.
                                 userobj.last_timestamp = DateTime.UtcNow.Ticks;
                                 DateTime dt = new DateTime(userobj.last_timestamp).ToLocalTime();
-                                DateTime nbxt = new DateTime(userobj.last_timestamp).ToLocalTime().AddHours(1);
+                                DateTime next = new DateTime(userobj.last_timestamp).ToLocalTime().AddHours(1);
                                 last_backup.Text = dt.ToString("dddd - h:mm tt");
-                                nxt_backup.Text = nbxt.ToString("dddd - h:mm tt");
+                                nxt_backup.Text = next.ToString("dddd - h:mm tt");
 
                                 // Persist before forgetPrune, because it reloads its own User from
                                 // the store rather than using this field.
-                                stucthand.SetUser(userobj);
-                                stucthand.PersistObject();
+                                structHandler.SetUser(userobj);
+                                structHandler.PersistObject();
                                 // forgetPrune is async void and is not awaited. The button
                                 // reappears and timer1 restarts while forget and prune may still
                                 // be running.
@@ -295,34 +295,34 @@ namespace FennoLin
             timer2.Stop();
             timer1.Start();
         }
-        private string processContent(string last)
+        private string processContent(string line)
         {
-            string statuslable = "";
-            BackupStatusCls ss = JsonConvert.DeserializeObject<BackupStatusCls>(last);
+            string statusText = "";
+            BackupStatusCls message = JsonConvert.DeserializeObject<BackupStatusCls>(line);
             try
             {
-                if (ss.message_type == "status")
+                if (message.message_type == "status")
                 {
                     // Status lines sent before the total is known return an empty label and leave
                     // the bar unchanged.
-                    if (ss.total_bytes > 0)
+                    if (message.total_bytes > 0)
                     {
                         // The bar maximum is 150. Backup uses 0 to 100 from percent_done (0.42
                         // gives 42), forget sets 110 to 125 and prune 135 to 150, so one full run
                         // fills the bar once.
-                        progressBar1.Value = (int)(ss.percent_done * 100);
+                        progressBar1.Value = (int)(message.percent_done * 100);
                         // Sizes are in MiB with two decimals. One byte is added before dividing,
                         // so 5,242,880 bytes shows "5.00mb".
-                        statuslable = "Back up " + string.Format("{0:0.00}", (ss.bytes_done + 1f) / (1024f * 1024f)) + "mb / " + string.Format("{0:0.00}", (ss.total_bytes + 1f) / (1024f * 1024f)) + "mb";
+                        statusText = "Back up " + string.Format("{0:0.00}", (message.bytes_done + 1f) / (1024f * 1024f)) + "mb / " + string.Format("{0:0.00}", (message.total_bytes + 1f) / (1024f * 1024f)) + "mb";
                     }
                 }
-                else if (ss.message_type == "summary")
+                else if (message.message_type == "summary")
                 {
-                    statuslable = "Upload Completing";
+                    statusText = "Upload Completing";
                 }
-                else if (ss.message_type == "error")
+                else if (message.message_type == "error")
                 {
-                    statuslable = "Error with Backup server";
+                    statusText = "Error with Backup server";
                 }
 
             }
@@ -330,7 +330,7 @@ namespace FennoLin
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message);
             }
-            return statuslable;
+            return statusText;
         }
 
         private async void forgetPrune()
@@ -338,9 +338,9 @@ namespace FennoLin
             // These locals shadow the fields, so settings are read fresh from the store for this
             // run.
             User userobj = new User();
-            StructHandler stucthand = new StructHandler();
-            stucthand.LoadObject();
-            userobj = stucthand.GetUser();
+            StructHandler structHandler = new StructHandler();
+            structHandler.LoadObject();
+            userobj = structHandler.GetUser();
             progressBar1.Visible = true;
             // Builds the keep-within span in y/m/d/h form. A prune_limit of 6 gives "0y6m0d0h", a
             // span of six months.
@@ -354,7 +354,7 @@ namespace FennoLin
                         .Add("--cache-dir").Add("cache")
                         .Add("--json")
                      )
-                    .WithEnvironmentVariables(e => e
+                    .WithEnvironmentVariables(env => env
                         .Set("RESTIC_REPOSITORY", userobj.aws_url)
                         .Set("RESTIC_PASSWORD", userobj.dew_password)
                         .Set("AWS_ACCESS_KEY_ID", userobj.aws_access_key)
@@ -404,9 +404,9 @@ namespace FennoLin
         private async void forgetPruneLast()
         {
             User userobj = new User();
-            StructHandler stucthand = new StructHandler();
-            stucthand.LoadObject();
-            userobj = stucthand.GetUser();
+            StructHandler structHandler = new StructHandler();
+            structHandler.LoadObject();
+            userobj = structHandler.GetUser();
             progressBar1.Visible = true;
             var folderpath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"/backup";
             var cmd = Cli.Wrap("backup/lorvarix")
@@ -416,7 +416,7 @@ namespace FennoLin
                                         .Add("--cache-dir").Add("cache")
                                         .Add("--json")
                     )
-                    .WithEnvironmentVariables(e => e
+                    .WithEnvironmentVariables(env => env
                         .Set("RESTIC_REPOSITORY", userobj.aws_url)
                         .Set("RESTIC_PASSWORD", userobj.dew_password)
                         .Set("AWS_ACCESS_KEY_ID", userobj.aws_access_key)
@@ -491,7 +491,7 @@ namespace FennoLin
                         .Add("--cache-dir").Add("cache")
                         .Add("--json")
                      )
-                    .WithEnvironmentVariables(@do => @do
+                    .WithEnvironmentVariables(env => env
                         .Set("RESTIC_REPOSITORY", userobj.aws_url)
                         .Set("RESTIC_PASSWORD", userobj.dew_password)
                         .Set("AWS_ACCESS_KEY_ID", userobj.aws_access_key)
@@ -575,7 +575,7 @@ namespace FennoLin
                         .Add("--cache-dir").Add("cache")
                         .Add("--json")
                      )
-                    .WithEnvironmentVariables(id => id
+                    .WithEnvironmentVariables(env => env
                         .Set("RESTIC_REPOSITORY", userobj.aws_url)
                         .Set("RESTIC_PASSWORD", userobj.dew_password)
                         .Set("AWS_ACCESS_KEY_ID", userobj.aws_access_key)
@@ -686,9 +686,9 @@ namespace FennoLin
                 if (selectedPath != "" && nodeslist.Count > 0)
                 {
                     User userobj = new User();
-                    StructHandler stucthand = new StructHandler();
-                    stucthand.LoadObject();
-                    userobj = stucthand.GetUser();
+                    StructHandler structHandler = new StructHandler();
+                    structHandler.LoadObject();
+                    userobj = structHandler.GetUser();
                     var folderpath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"/backup";
                     textBox1.Text = "";
                     textBox1.Visible = true;
@@ -705,12 +705,12 @@ namespace FennoLin
                         int partCount = 125 / nodeslist.Count;
                         lblStatus.Text = "Restore snapshot Started :";
                         progressBar1.Value = 0;
-                        foreach (string ffpath in nodeslist)
+                        foreach (string nodePath in nodeslist)
                         {
                             // FullPath joins node texts with a backslash. These lines turn them
                             // into forward slashes and collapse doubled ones before the path is
                             // passed to --include.
-                            string fpath = ffpath.Replace(@"\", "/");
+                            string fpath = nodePath.Replace(@"\", "/");
 
                             fpath = fpath.Replace(@"//", "/");
                             fileCount = fileCount + 1;
@@ -726,7 +726,7 @@ namespace FennoLin
                                .Add("--cache-dir").Add("cache")
                                .Add("--json")
                              )
-                           .WithEnvironmentVariables(@do => @do
+                           .WithEnvironmentVariables(env => env
                                .Set("RESTIC_REPOSITORY", userobj.aws_url)
                                .Set("RESTIC_PASSWORD", userobj.dew_password)
                                .Set("AWS_ACCESS_KEY_ID", userobj.aws_access_key)
@@ -815,9 +815,9 @@ namespace FennoLin
                     oTreeNode.BackColor = Color.White;
                 }
 
-                List<string> exp = HighlightCheckedNodes(oTreeNode);
-                if (exp.Count > 0)
-                    selecteditems.AddRange(exp);
+                List<string> childPaths = HighlightCheckedNodes(oTreeNode);
+                if (childPaths.Count > 0)
+                    selecteditems.AddRange(childPaths);
             }
             return selecteditems;
         }
@@ -844,16 +844,16 @@ namespace FennoLin
         private void logoutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             User obj = new User();
-            StructHandler stucthand = new StructHandler();
-            stucthand.LoadObject();
-            obj = stucthand.GetUser();
+            StructHandler structHandler = new StructHandler();
+            structHandler.LoadObject();
+            obj = structHandler.GetUser();
             // Clears only the stored login fields; the other stored settings are written back
             // unchanged.
             obj.user_id = 0;
             obj.user_name = "";
             obj.password = "";
-            stucthand.SetUser(obj);
-            stucthand.PersistObject();
+            structHandler.SetUser(obj);
+            structHandler.PersistObject();
 
             // FormClosing cancels ordinary closes, so Environment.Exit ends this process directly
             // after the restart request.
@@ -906,7 +906,7 @@ namespace FennoLin
                            .Add("--cache-dir").Add("cache")
                            .Add("--json")
                          )
-                       .WithEnvironmentVariables(by => by
+                       .WithEnvironmentVariables(env => env
                            .Set("RESTIC_REPOSITORY", userobj.aws_url)
                            .Set("RESTIC_PASSWORD", userobj.dew_password)
                            .Set("AWS_ACCESS_KEY_ID", userobj.aws_access_key)

@@ -8,7 +8,7 @@ namespace FennoLin
 {
     public partial class FolderForm : Form
     {
-        private StructHandler stucthand = new StructHandler();
+        private StructHandler structHandler = new StructHandler();
 
         public FolderForm()
         {
@@ -18,7 +18,7 @@ namespace FennoLin
         private void FolderForm_Load(object sender, EventArgs e)
         {
             // The stored lists hold one folder a line.
-            User userobj = stucthand.GetUser();
+            User userobj = structHandler.GetUser();
             if (!string.IsNullOrEmpty(userobj.include_folders))
                 lstInclude.Items.AddRange(userobj.include_folders.Split('\n'));
             if (!string.IsNullOrEmpty(userobj.exclude_folders))
@@ -90,11 +90,11 @@ namespace FennoLin
             Directory.CreateDirectory(folderpath);
             File.WriteAllLines(folderpath + "/include.txt", include);
             File.WriteAllLines(folderpath + "/exclude.txt", exclude);
-            User userobj = stucthand.GetUser();
+            User userobj = structHandler.GetUser();
             userobj.include_folders = string.Join("\n", include);
             userobj.exclude_folders = string.Join("\n", exclude);
-            stucthand.SetUser(userobj);
-            stucthand.PersistObject();
+            structHandler.SetUser(userobj);
+            structHandler.PersistObject();
             return true;
         }
     }

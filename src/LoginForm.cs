@@ -43,19 +43,19 @@ namespace FennoLin
             ManageStaff st = new ManageStaff();
             st.user.username = txtEmail.Text;
             st.user.password = txtPassword.Text;
-            var lg_rst = Task.Run(() => st.login());
-            StaffDetails stf = JsonConvert.DeserializeObject<StaffDetails>(lg_rst.Result);
+            var loginTask = Task.Run(() => st.login());
+            StaffDetails stf = JsonConvert.DeserializeObject<StaffDetails>(loginTask.Result);
             if (stf.message != "success")
             {
                 MessageBox.Show(stf.message, "!!ERROR!!", MessageBoxButtons.OK);
                 return false;
             }
-            StructHandler stucthand = new StructHandler();
-            User userobj = stucthand.GetUser();
+            StructHandler structHandler = new StructHandler();
+            User userobj = structHandler.GetUser();
             userobj.user_name = st.user.username;
             userobj.password = st.user.password;
-            stucthand.SetUser(userobj);
-            stucthand.PersistObject();
+            structHandler.SetUser(userobj);
+            structHandler.PersistObject();
             return true;
         }
     }

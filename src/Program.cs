@@ -32,11 +32,11 @@ namespace FennoLin
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             User userobj = new User();
-            StructHandler stucthand = new StructHandler();
+            StructHandler structHandler = new StructHandler();
             Net cn = new Net();
             SplashScreen loading_screen = new SplashScreen();
-            stucthand.LoadObject();
-            userobj = stucthand.GetUser();
+            structHandler.LoadObject();
+            userobj = structHandler.GetUser();
             var wasRestarted = Environment.GetEnvironmentVariable("MYAPP_RESTART");
             if(userobj.authKey == "" || string.IsNullOrEmpty(userobj.authKey) )
             {
@@ -59,9 +59,9 @@ namespace FennoLin
                         st.user.username = userobj.user_name;
                         st.user.password = userobj.password;
                         //Get User details
-                        var lg_rst = Task.Run(()=> st.login());
-                        lg_rst.Wait();
-                        string abc = lg_rst.Result;
+                        var loginTask = Task.Run(()=> st.login());
+                        loginTask.Wait();
+                        string abc = loginTask.Result;
                         StaffDetails stf = JsonConvert.DeserializeObject<StaffDetails>(abc);
                         if(stf.message=="success")
                         {
@@ -86,8 +86,8 @@ namespace FennoLin
                                         userobj.download_rate = stf.download_rate;
                                         userobj.upload_rate = stf.upload_rate;
                                         userobj.prune_limit = stf.prune_limit;
-                                        stucthand.SetUser(userobj);
-                                        stucthand.PersistObject();
+                                        structHandler.SetUser(userobj);
+                                        structHandler.PersistObject();
 
                                         //update Local info to the server
 
@@ -104,8 +104,8 @@ namespace FennoLin
                                         userobj.download_rate = stf.download_rate;
                                         userobj.upload_rate = stf.upload_rate;
                                         userobj.prune_limit = stf.prune_limit;
-                                        stucthand.SetUser(userobj);
-                                        stucthand.PersistObject();
+                                        structHandler.SetUser(userobj);
+                                        structHandler.PersistObject();
                                         SetStartup();
                                         Application.Run(new DBoard());
                                         return;
@@ -155,8 +155,8 @@ namespace FennoLin
             try
             {
                 string keyName = @"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion\Run";
-                string registryPath = "DewBackUp";
-                if (Registry.GetValue(keyName, registryPath, null) == null)
+                string valueName = "DewBackUp";
+                if (Registry.GetValue(keyName, valueName, null) == null)
                 {
                     // Perform action if registry key not exist
                     string value = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\FennoLin.exe --start-minimized";

@@ -30,12 +30,12 @@ namespace FennoLin
                 MessageBox.Show("Please enter your auth key", "Auth Key", MessageBoxButtons.OK);
                 return false;
             }
-            StructHandler stucthand = new StructHandler();
-            User userobj = stucthand.GetUser();
+            StructHandler structHandler = new StructHandler();
+            User userobj = structHandler.GetUser();
             userobj.authKey = txtKey.Text;
             userobj.hostName = Environment.MachineName.ToString();
-            stucthand.SetUser(userobj);
-            stucthand.PersistObject();
+            structHandler.SetUser(userobj);
+            structHandler.PersistObject();
             return true;
         }
     }

@@ -49,8 +49,8 @@ namespace FennoLin.Tests
             Assert.Equal(new[] { "/data/alpha", "/data/beta" }, File.ReadAllLines(backup + "include.txt"));
             Assert.Equal(new[] { "/data/alpha/skip" }, File.ReadAllLines(backup + "exclude.txt"));
 
-            StructHandler stucthand = new StructHandler();
-            stucthand.LoadObject();
+            StructHandler structHandler = new StructHandler();
+            structHandler.LoadObject();
             using (FolderForm form = new FolderForm())
             {
                 form.Show();

@@ -22,9 +22,9 @@ namespace FennoLin.Tests
 
         private static User Stored()
         {
-            StructHandler stucthand = new StructHandler();
-            stucthand.LoadObject();
-            return stucthand.GetUser();
+            StructHandler structHandler = new StructHandler();
+            structHandler.LoadObject();
+            return structHandler.GetUser();
         }
 
         private static string SignIn(LoginForm form, string email, string password, bool accepted)

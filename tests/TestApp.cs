@@ -171,8 +171,8 @@ namespace FennoLin.Tests
         /// </summary>
         public static User StoreUser(AccountServer server, long lastBackup)
         {
-            StructHandler stucthand = new StructHandler();
-            User user = stucthand.GetUser();
+            StructHandler structHandler = new StructHandler();
+            User user = structHandler.GetUser();
             user.user_name = AccountServer.Email;
             user.password = AccountServer.Password;
             user.dew_user_name = AccountServer.Email;
@@ -184,8 +184,8 @@ namespace FennoLin.Tests
             user.prune_limit = "6";
             user.hostName = Environment.MachineName;
             user.last_timestamp = lastBackup;
-            stucthand.SetUser(user);
-            stucthand.PersistObject();
+            structHandler.SetUser(user);
+            structHandler.PersistObject();
             return user;
         }
     }
