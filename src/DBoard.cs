@@ -242,8 +242,7 @@ namespace FennoLin
                                 BackLogService("Backup Started :" + started.ProcessId, "_log");
                                 break;
                             case StandardOutputCommandEvent stdOut:
-                                string statusText = processContent(stdOut.Text);
-                                lblStatus.Text = statusText;
+                                lblStatus.Text = processContent(stdOut.Text);
                                 BackLogService("Backup in Process :" + stdOut.Text, "_log");
                                 break;
                             case StandardErrorCommandEvent stdError:
@@ -337,10 +336,9 @@ namespace FennoLin
         {
             // These locals shadow the fields, so settings are read fresh from the store for this
             // run.
-            User userobj = new User();
             StructHandler structHandler = new StructHandler();
             structHandler.LoadObject();
-            userobj = structHandler.GetUser();
+            User userobj = structHandler.GetUser();
             progressBar1.Visible = true;
             // Builds the keep-within span in y/m/d/h form. A prune_limit of 6 gives "0y6m0d0h", a
             // span of six months.
@@ -403,10 +401,9 @@ namespace FennoLin
         }
         private async void forgetPruneLast()
         {
-            User userobj = new User();
             StructHandler structHandler = new StructHandler();
             structHandler.LoadObject();
-            userobj = structHandler.GetUser();
+            User userobj = structHandler.GetUser();
             progressBar1.Visible = true;
             var folderpath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"/backup";
             var cmd = Cli.Wrap("backup/lorvarix")
@@ -662,7 +659,7 @@ namespace FennoLin
                 // FolderBrowserDialog needs a single-threaded apartment, so the dialog runs on its
                 // own STA thread. Join blocks the UI thread until the dialog closes. Cancel leaves
                 // selectedPath empty, which skips the restore.
-                System.Threading.Thread t = new System.Threading.Thread((ThreadStart)(() =>
+                System.Threading.Thread t = new System.Threading.Thread(() =>
                 {
                     var dialog = new System.Windows.Forms.FolderBrowserDialog();
                     dialog.RootFolder = Environment.SpecialFolder.MyComputer;
@@ -672,7 +669,7 @@ namespace FennoLin
                         return;
                     }
                     selectedPath = dialog.SelectedPath;
-                }));
+                });
 
                 t.SetApartmentState(ApartmentState.STA);
                 t.Start();
@@ -685,10 +682,9 @@ namespace FennoLin
                 List<string> nodeslist = treeView1.Nodes.Count > 0 ? HighlightCheckedNodes(treeView1.Nodes[0]) : new List<string>();
                 if (selectedPath != "" && nodeslist.Count > 0)
                 {
-                    User userobj = new User();
                     StructHandler structHandler = new StructHandler();
                     structHandler.LoadObject();
-                    userobj = structHandler.GetUser();
+                    User userobj = structHandler.GetUser();
                     var folderpath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"/backup";
                     textBox1.Text = "";
                     textBox1.Visible = true;
@@ -796,18 +792,14 @@ namespace FennoLin
         /// </summary>
         public List<string> HighlightCheckedNodes(TreeNode oParentNode)
         {
-            int count = 0;
             List<string> selecteditems = new List<string>();
-            string oCheckedNodes = "Selected customer nodes are : ";
             foreach (TreeNode oTreeNode in oParentNode.Nodes)
             {
                 if (oTreeNode.Checked == true)
                 {
 
                     oTreeNode.BackColor = Color.Yellow;
-                    oCheckedNodes = oCheckedNodes + oTreeNode.Text + " ";
                     selecteditems.Add(oTreeNode.FullPath);
-                    count = count + 1;
                 }
                 else
                 {
@@ -843,10 +835,9 @@ namespace FennoLin
 
         private void logoutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            User obj = new User();
             StructHandler structHandler = new StructHandler();
             structHandler.LoadObject();
-            obj = structHandler.GetUser();
+            User obj = structHandler.GetUser();
             // Clears only the stored login fields; the other stored settings are written back
             // unchanged.
             obj.user_id = 0;
@@ -870,7 +861,7 @@ namespace FennoLin
             if (cn.checkCon(0))
             {
                 string selectedPath = "";
-                System.Threading.Thread t = new System.Threading.Thread((ThreadStart)(() =>
+                System.Threading.Thread t = new System.Threading.Thread(() =>
                 {
                     var dialog = new System.Windows.Forms.FolderBrowserDialog();
                     dialog.RootFolder = Environment.SpecialFolder.MyComputer;
@@ -880,7 +871,7 @@ namespace FennoLin
                         return;
                     }
                     selectedPath = dialog.SelectedPath;
-                }));
+                });
 
                 t.SetApartmentState(ApartmentState.STA);
                 t.Start();
@@ -1056,7 +1047,7 @@ namespace FennoLin
             string date = DateTime.Now.ToString("dd-MM-yyyy");
 
             FileStream objFilestream = new FileStream(filepath + @"/log/" + date + partname + ".txt", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
-            StreamWriter objStreamWriter = new StreamWriter((Stream)objFilestream);
+            StreamWriter objStreamWriter = new StreamWriter(objFilestream);
             // OpenOrCreate positions at the start of the file. Seeking to the end makes each call
             // append a line instead of overwriting earlier ones. FileShare.ReadWrite lets the log
             // be opened elsewhere while it is written.
@@ -1074,7 +1065,7 @@ namespace FennoLin
         private void RunInBackgroundApplication()
         {
             // Path to the background application executable
-            string applicationPath = @System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"/DewAutoUpdate.exe";
+            string applicationPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + @"/DewAutoUpdate.exe";
 
             try
             {

@@ -61,8 +61,7 @@ namespace FennoLin
                         //Get User details
                         var loginTask = Task.Run(()=> st.login());
                         loginTask.Wait();
-                        string abc = loginTask.Result;
-                        StaffDetails stf = JsonConvert.DeserializeObject<StaffDetails>(abc);
+                        StaffDetails stf = JsonConvert.DeserializeObject<StaffDetails>(loginTask.Result);
                         if(stf.message=="success")
                         {
                             if (!System.String.IsNullOrEmpty(stf.aws_access_key) && !System.String.IsNullOrEmpty(stf.aws_secret_key))
@@ -92,7 +91,7 @@ namespace FennoLin
                                         //update Local info to the server
 
                                         st.user_dtls.username = st.user.username;
-                                        var rstl1 = st.update_lorvaRix();
+                                        _ = st.update_lorvaRix();
                                     }
                                     else
                                     {
@@ -162,7 +161,7 @@ namespace FennoLin
                     string value = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\FennoLin.exe --start-minimized";
                     using (RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true))
                     {
-                        key.SetValue("DewBackUp", value);
+                        key.SetValue(valueName, value);
                         key.Dispose();
                         key.Flush();
                     }
